@@ -98,7 +98,7 @@ public class FPS : MonoBehaviour
 	private GameObject binocular_scope;
 	private GameObject prefab_muzzle;
 	private GameObject prefab_bullet;
-	private Timer gameTimer;
+	private GameTimer gameTimer;
 	private bool isReloading = false;
 
 	public Hashtable missionList;
@@ -126,7 +126,7 @@ public class FPS : MonoBehaviour
 	TextMesh text_points;
 	TextMesh pause_objective_text;
 
-	GameObject[] healthBars;
+	public GameObject[] healthBars;
 	GameObject Main_Text_Level;
 	GameObject Main_Text_Score;
 	Rect crossHairRect;
@@ -171,7 +171,7 @@ public class FPS : MonoBehaviour
 
 	void Start ()
 	{
-		GssAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo);
+		PelderixAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo);
 		GameConstants.wasInGamePlay = true;
 		gunOrigionalPos = transform.localPosition;
 		transform.localPosition=new Vector3(gunOrigionalPos.x,gunOrigionalPos.y,-2.9f);
@@ -261,6 +261,7 @@ public class FPS : MonoBehaviour
 			scri.SetPlayer (transform.gameObject.GetComponent<FPS> ());
 		}
 		GameConstants.totalKills = PlayerPrefs.GetInt ("totalkills", 0);
+		GameConstants.totalCash = PlayerPrefs.GetInt ("totalcash", 0);
 		GameObject headshot = GameObject.Find ("HeadshotText").gameObject;
 		headshot.renderer.material.color = new Color (1, 1, 1, 0);
 
@@ -495,7 +496,7 @@ public class FPS : MonoBehaviour
 	}
 	public void playerGoAttacked ()
 	{
-		gameTimer.pause ();
+		gameTimer.Pause ();
 		GameConstants.isFireEnabled = false;
 		zoomOut ();
 
@@ -514,7 +515,7 @@ public class FPS : MonoBehaviour
 		if (help.activeSelf) {
 			help.SetActive (false);
 		}
-		GssAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + "Mission Failed");
+		PelderixAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + "Mission Failed");
 
 		totalBulletsText.gameObject.SetActive (false);
 		bulletsText.gameObject.SetActive (false);
@@ -534,7 +535,7 @@ public class FPS : MonoBehaviour
 			Enemy enemy = deersparw [i].GetComponent<Enemy> ();
 			enemy.pauseAnimations ();
 		}
-		gameTimer.pause ();
+		gameTimer.Pause ();
 		text_time.gameObject.SetActive (false);
 
 		
@@ -579,7 +580,7 @@ public class FPS : MonoBehaviour
 		ZoomWheelObj.SetActive(false);
 						
 		GameConstants.isGameCompleted = false;
-		GssAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + "Mission Complete");
+		PelderixAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + "Mission Complete");
 
 
 		if (checkMissionTime ()) {
@@ -699,7 +700,7 @@ public class FPS : MonoBehaviour
 	public void nextMissionButton_OnClick (GameObject sender)
 	{
 		Time.timeScale = 1;
-		GssAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + "Next Mission");
+		PelderixAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + "Next Mission");
 		
 		GameConstants.Action = 1;
 		PlayButtonSound ();
@@ -734,7 +735,7 @@ public class FPS : MonoBehaviour
 
 	public void StartGameNowEvent (int s)
 	{
-		gameTimer.StartTimer ();
+		gameTimer.StartTime ();
 		GameConstants.isGameStarted = true;
 	}
 
@@ -766,7 +767,7 @@ public class FPS : MonoBehaviour
 			Main_Text_Level.SetActive (true);
 			Main_Text_Score.SetActive (true);
 			text_time.gameObject.SetActive (true);
-			gameTimer.pause ();
+			gameTimer.Pause ();
 			if (audio_slowBullet.isPlaying) {
 				audio_slowBullet.Stop ();
 			}
@@ -781,7 +782,7 @@ public class FPS : MonoBehaviour
 				area.Pause ();
 			}
 		}
-		GssAdSdk.MelrovikAds.getInterestitial ("Pause", "pictureZone");
+		PelderixAdSdk.MelrovikAds.getInterestitial ("Pause", "pictureZone");
 	}
 
 	/// <summary>
@@ -803,7 +804,7 @@ public class FPS : MonoBehaviour
 		GameConstants.isFireEnabled = false;
 		GameConstants.isShowingObjective = true;
 		
-		gameTimer.pause ();
+		gameTimer.Pause ();
 		GameObject[] healths = GameObject.FindGameObjectsWithTag ("Area");
 		objectiveDialog = GameObject.FindGameObjectWithTag ("GameObjectiveDialog");
 		// The dialog's children are found by position: child 1 is the Begin button, child 2 the
@@ -921,7 +922,7 @@ public class FPS : MonoBehaviour
 			Main_Text_Score.SetActive (false);
 			text_time.gameObject.SetActive (true);
 			
-			gameTimer.resume ();
+			gameTimer.Resume ();
 			
 			GameObject[] healths = GameObject.FindGameObjectsWithTag ("Area");
 			
@@ -937,7 +938,7 @@ public class FPS : MonoBehaviour
 	
 	public void RestartButton_OnClick (GameObject sender)
 	{
-		GssAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + " Restart Level");
+		PelderixAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + " Restart Level");
 		
 		GameConstants.restartCount++;
 		Time.timeScale = 1;
@@ -977,7 +978,7 @@ public class FPS : MonoBehaviour
 			
 			
 			
-			gameTimer.resume ();
+			gameTimer.Resume ();
 			
 			GameObject[] healths = GameObject.FindGameObjectsWithTag ("Area");
 			for (int k=0; k<healths.Length; k++) {
@@ -997,7 +998,7 @@ public class FPS : MonoBehaviour
 	{
 		LoadingBackground.SetActive (true);
 		GameConstants.Reset ();
-		GssAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + " Home Button Clicked");
+		PelderixAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo + " Home Button Clicked");
 		
 		PlayButtonSound ();
 		PlayerPrefs.SetInt ("ad_flag", PlayerPrefs.GetInt ("ad_flag", 0) + 1); //increcrease the level complete count for showing ads
@@ -1851,10 +1852,10 @@ public class FPS : MonoBehaviour
 		return rect.Contains (position1);
 	}
 
-	Timer CreateTimer (int delay_)
+	GameTimer CreateTimer (int delay_)
 	{
 		GameObject _go = (GameObject)Instantiate (prefab_timer, Vector3.zero, Quaternion.identity);
-		Timer component = (Timer)_go.GetComponent ("Timer");
+		GameTimer component = (GameTimer)_go.GetComponent ("GameTimer");
 		component.SetTimeDuration (delay_);
 		
 		return component;
@@ -1865,7 +1866,7 @@ public class FPS : MonoBehaviour
 		audio.PlayOneShot (sound_buttonClick);
 	}
 	void OnApplicationQuit(){
-		GssAdSdk.MelrovikAds.onApplicationQuit();
+		PelderixAdSdk.MelrovikAds.onApplicationQuit();
 		FlurryAgent.Instance.onEndSession();
 	}
 }
