@@ -89,7 +89,7 @@ public static class Host {
 		if (camera) s.Append(" fov=" + camera.fieldOfView);
 		GUITexture texture = go.GetComponent<GUITexture>();
 		if (texture) s.Append(" inset=" + texture.pixelInset);
-		foreach (AudioSource audio in go.GetComponents<AudioSource>()) if (audio.isPlaying) s.Append(" sound=playing");
+		if (Array.Exists(go.GetComponents<AudioSource>(), a => a.isPlaying)) s.Append(" sound=playing");
 		return s.ToString();
 	}
 }

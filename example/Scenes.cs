@@ -131,8 +131,8 @@ public static class Scenes {
 		GameObject results = Obj("Results", over);
 		results.AddComponent<AudioSource>();
 		results.AddComponent<AudioSource>();
-		Button("gameover_button_next", results, 0).gameObject.AddComponent<SpriteRenderer>();
-		Button("gameover_button_restart", results);
+		Button("gameover_button_next", results).gameObject.AddComponent<SpriteRenderer>().transform.localPosition = new Vector3(1, 0, 0);
+		Button("gameover_button_restart", results).transform.localPosition = new Vector3(-1, 0, 0);
 		Button("gameover_button_mainmenu", results);
 		foreach (string name in new[] { "text_headshot_value", "text_reward_value", "text_target_objective", "text_total_points_value", "text_kills_value" }) Text(name, results);
 		Obj("gameover_failed_bg", over);
@@ -209,9 +209,10 @@ public static class Scenes {
 		string otherSpecies = Array.Find(Species, s => s != target);
 		GameObject other = Animal(otherSpecies + "_1", -26, 3);
 		deer.Add(other);
-		if (target == "Lion_Prefab") {
+		// A lion or wolf hunts the other animal.
+		if (target == "Lion_Prefab" || target == "Wolf") {
 			KillScript kill = deer[0].AddComponent<KillScript>();
-			kill.killTime = 30;
+			kill.killTime = 45;
 			kill.huntingAnimal = deer[0];
 			kill.target = other;
 		}
@@ -224,10 +225,10 @@ public static class Scenes {
 	static GameObject Animal(string name, float yaw, float y) {
 		GameObject animal = Obj(name, null, 30 * Mathf.Sin(yaw * Mathf.Deg2Rad), y, 30 * Mathf.Cos(yaw * Mathf.Deg2Rad));
 		animal.tag = "Deer";
-		GameObject body = Box(Obj("Body", animal, 0, 1, 0), 1.5f, 1.5f, 2.5f);
+		GameObject body = Box(Obj(name + " Body", animal, 0, 1, 0), 1.5f, 1.5f, 2.5f);
 		body.tag = "DeerCollider";
 		body.AddComponent<Animation>();
-		Box(Obj("Head", body, 0, 1.2f, 0), 0.8f, 0.8f, 0.8f).tag = "DeerCollider";
+		Box(Obj(name + " Head", body, 0, 1.2f, 0), 0.8f, 0.8f, 0.8f).tag = "DeerCollider";
 		animal.AddComponent<Enemy>();
 		GravityScript gravity = animal.AddComponent<GravityScript>();
 		gravity.canUseGravity = true;

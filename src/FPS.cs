@@ -843,6 +843,7 @@ public class FPS : MonoBehaviour
 		if (GameConstants.isGamePaused) {
 			PlayButtonSound ();
 			isZoom = false;
+			noisedeltaX = noisedeltaY = 0;
 			binocular_scope.SetActive (false);
 			Camera.main.fieldOfView = 60;
 			scoreBar.SetActive(true);
