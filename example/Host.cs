@@ -16,9 +16,6 @@ public static class Host {
 		Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
 		// A level started directly plays with the gun that the main menu's first run selects.
 		if (scene.StartsWith("Level")) PlayerPrefs.SetString("Selected Gun", "Rifle");
-		// The game's static state as at a launch, read from the preferences above.
-		typeof(GameConstants).TypeInitializer.Invoke(null, null);
-		PelderixAdSdk.MelrovikAds.melrovikAdsSdk_initialized = false;
 		Engine.buildScene = name => { Scenes.Build(name); Console.WriteLine("Loaded scene " + name); };
 		Scenes.Prefabs();
 		Application.loadedLevelName = scene == "More" ? "MainMenu" : scene;

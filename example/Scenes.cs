@@ -177,7 +177,7 @@ public static class Scenes {
 		GameObject ground = Obj("Ground", null, 0, -0.5f, 0);
 		Box(ground, 400, 1, 400).tag = "Dirt";
 		ground.layer = 9;
-		Box(Obj("Water", null, 0, 0, 12.5f), 8, 0.2f, 5).tag = "Water";
+		Box(Obj("Water", null, 0, 0, 13), 8, 0.2f, 8).tag = "Water";
 		Box(Obj("Area", null, 0, 0, -5), 10, 4, 2).AddComponent<Area>().tag = "Area";
 		Obj("RunPath").AddComponent<RunScript>().tag = "RunPath";
 		Box(Obj("Hurdle", null, 0, 0.5f, 45), 6, 1, 0.5f).AddComponent<HurdleDetection>();

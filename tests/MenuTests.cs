@@ -7,7 +7,7 @@ using Xunit;
 public class MenuTests {
 	[Fact]
 	public void FirstStartSelectsTheRifleAndUnlocksTheFirstLevels() {
-		Host.Start("MainMenu", false);
+		Play.Start("MainMenu");
 		Host.Wait(1);
 		Assert.Equal("Rifle", PlayerPrefs.GetString("Selected Gun"));
 		Assert.Equal("Rifle", GameConstants.SelectedWeaponName);
