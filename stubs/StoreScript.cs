@@ -13,7 +13,7 @@ public class StoreScript : MonoBehaviour {
 	}
 	public void consumeProduct(string productId) { Debug.Log("StoreScript.consumeProduct " + productId); }
 
-	internal void PayForTest(string productId) {
-		if (SuccessfullPurchase_Event != null) SuccessfullPurchase_Event(productId);
+	internal static void PayForTest(StoreScript store, string productId) {
+		if (store.SuccessfullPurchase_Event != null) store.SuccessfullPurchase_Event(productId);
 	}
 }

@@ -32,14 +32,19 @@ static class Play {
 
 	// Runs the commands; returns what the game logged and the commands showed.
 	public static string Run(params string[] commands) {
+		return Log(() => {
+			foreach (string command in commands) {
+				string shown = Host.Run(command);
+				if (shown != null) Console.WriteLine(shown);
+			}
+		});
+	}
+	public static string Log(Action action) {
 		StringWriter log = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(log);
 		try {
-			foreach (string command in commands) {
-				string shown = Host.Run(command);
-				if (shown != null) log.WriteLine(shown);
-			}
+			action();
 		} finally {
 			Console.SetOut(console);
 		}
