@@ -75,14 +75,14 @@ public class LevelTests {
 	[Fact]
 	public void KillingAnotherAnimalFailsAfterADelayUnlessTheLevelAllowsIt() {
 		Play.Level(1);
-		Play.Aim(-12, 0);
+		Play.Aim(-12, -1);
 		Play.Run("key Space", "wait 1");
 		Assert.False(Play.Failed());
 		Host.Wait(0.3f);
 		Assert.True(Play.Failed());
 
 		Play.Level(3);
-		Play.Aim(-12, 0);
+		Play.Aim(-12, -1);
 		Play.Run("key Space", "wait 2");
 		Assert.False(Play.Failed());
 		Assert.Equal("0/1", Play.Text("Text_Kill"));
@@ -255,7 +255,7 @@ public class LevelTests {
 		Play.Level(5);
 		Play.Run("click PauseButton", "click pause_restart_button", "wait 1", "click BeginButton", "wait 3");
 		Play.Run("click PauseButton", "click pause_restart_button", "wait 1", "click BeginButton", "wait 3");
-		Play.Aim(-12, 0);
+		Play.Aim(-12, -1);
 		Play.Run("key Space", "wait 3");
 		Assert.True(Play.Active("GunRecommendation"));
 		Assert.True(Play.Active("RecommendDragonov"));
