@@ -59,6 +59,7 @@ public static class Host {
 			return null;
 		case "collide":
 			GameObject other = Named(w[2]);
+			if (!other) return "no object named " + w[2];
 			Physics.Contact(go.GetComponentsInChildren<Collider>()[0], other.GetComponentsInChildren<Collider>()[0]);
 			return null;
 		case "send":

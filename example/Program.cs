@@ -13,8 +13,12 @@ public static class Program {
 		while ((line = Console.ReadLine()) != null) {
 			if (line.Trim().Length == 0) continue;
 			Console.WriteLine("> " + line);
-			string shown = Host.Run(line);
-			if (shown != null) Console.WriteLine(shown);
+			try {
+				string shown = Host.Run(line);
+				if (shown != null) Console.WriteLine(shown);
+			} catch (Exception e) {
+				Console.WriteLine("Exception: " + e);
+			}
 		}
 		return 0;
 	}
