@@ -267,5 +267,13 @@ public class LevelTests {
 		Host.Wait(0.1f);
 		Assert.True(Play.Active("WeaponSelectionPanel"));
 		Assert.False(Play.Active("MainMenuPanel"));
+
+		Play.Level(5);
+		GameConstants.restartCount = 2;
+		PlayerPrefs.SetInt("selectedWeapon", 1);
+		Play.Aim(-12, -1);
+		Play.Run("key Space", "wait 3");
+		Assert.True(Play.Failed());
+		Assert.False(Play.Active("GunRecommendation"));
 	}
 }
