@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum QueueMode { CompleteOthers, PlayNow }
+	public enum QueueMode { CompleteOthers }
 	public enum AudioRolloffMode { Logarithmic, Linear }
 
 	public class Camera : Behaviour {
@@ -60,7 +60,7 @@ namespace UnityEngine {
 		public AnimationState PlayQueued(string name) { return PlayQueued(name, QueueMode.CompleteOthers); }
 		public AnimationState PlayQueued(string name, QueueMode mode) {
 			AnimationState s = this[name], copy = new AnimationState { name = s.name, length = s.length, speed = s.speed, endEvent = s.endEvent, endEventArg = s.endEventArg };
-			if (playing == null || mode == QueueMode.PlayNow) { Stop(); playing = copy; }
+			if (playing == null) playing = copy;
 			else queue.Add(copy);
 			return copy;
 		}
