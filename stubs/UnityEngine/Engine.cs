@@ -58,7 +58,8 @@ namespace UnityEngine {
 			if (m != null && m.GetParameters().Length == 0) Invoke(target, m, new object[0]);
 		}
 
-		static List<T> Active<T>() where T : Component {
+		// The components of type T on active objects.
+		internal static List<T> Active<T>() where T : Component {
 			List<T> list = new List<T>();
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeInHierarchy) list.AddRange(go.GetComponents<T>());

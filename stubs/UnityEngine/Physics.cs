@@ -101,7 +101,7 @@ namespace UnityEngine {
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) {
 			Ray ray = new Ray(origin, direction);
 			hitInfo = new RaycastHit();
-			foreach (Collider c in Colliders()) {
+			foreach (Collider c in Engine.Active<Collider>()) {
 				float d; Vector3 n;
 				if ((layerMask & (1 << c.gameObject.layer)) == 0 || !c.Raycast(ray, out d, out n) || d > maxDistance) continue;
 				if (hitInfo.collider == null || d < hitInfo.distance)
@@ -110,16 +110,10 @@ namespace UnityEngine {
 			return hitInfo.collider != null;
 		}
 
-		static List<Collider> Colliders() {
-			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Engine.objects) if (go.activeInHierarchy) list.AddRange(go.GetComponents<Collider>());
-			return list;
-		}
-
 		// Each non-kinematic body moves by its velocity; colliders of its hierarchy that first meet
 		// another collider send OnCollisionEnter to both objects.
 		internal static void Step() {
-			List<Collider> all = Colliders();
+			List<Collider> all = Engine.Active<Collider>();
 			foreach (GameObject go in Engine.objects.ToArray()) {
 				Rigidbody body = go.GetComponent<Rigidbody>();
 				if (!body || body.isKinematic || !go.activeInHierarchy) continue;
