@@ -6,10 +6,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine {
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum ScreenOrientation { Portrait, Landscape }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
+	public enum ScreenOrientation { Landscape }
 	public enum KeyCode { None, Space, Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public static class Time {
 		public static float time, deltaTime, timeSinceLevelLoad;

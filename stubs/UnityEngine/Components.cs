@@ -106,9 +106,8 @@ namespace UnityEngine {
 	}
 
 	public class Renderer : Component {
-		public bool enabled = true;
 		public Material material = new Material();
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+		public bool isVisible { get { return gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer {
@@ -125,8 +124,7 @@ namespace UnityEngine {
 	}
 
 	public class ParticleSystem : Component {
-		public bool isPlaying;
-		public void Play() { isPlaying = true; }
+		public void Play() { }
 	}
 
 	// No renderer: nothing is drawn.

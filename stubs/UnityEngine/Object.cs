@@ -197,18 +197,13 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() where T : Component { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 		public Animation animation { get { return gameObject.animation; } }
 		public AudioSource audio { get { return gameObject.audio; } }
-		public Camera camera { get { return gameObject.camera; } }
-		public Renderer renderer { get { return gameObject.renderer; } }
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
 	}
 

@@ -11,22 +11,21 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Collider {
-		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
 		internal override void Bounds(out Vector3 min, out Vector3 max) {
 			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 			max = -min;
 			for (int i = 0; i < 8; i++) {
-				Vector3 p = transform.TransformPoint(center + Vector3.Scale(size / 2, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1)));
+				Vector3 p = transform.TransformPoint(Vector3.Scale(size / 2, new Vector3((i & 1) * 2 - 1, (i & 2) - 1, (i & 4) / 2 - 1)));
 				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
 				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
 			}
 		}
 		// A slab test in the box's own space; a ray that starts inside the box does not hit it.
 		internal override bool Raycast(Ray ray, out float distance, out Vector3 normal) {
-			Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
-			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
+			Vector3 o = transform.InverseTransformPoint(ray.origin);
+			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
 			float[] os = { o.x, o.y, o.z }, ds = { d.x, d.y, d.z }, hs = { size.x / 2, size.y / 2, size.z / 2 };
 			float near = float.MinValue, far = float.MaxValue;
 			int axis = 0;
@@ -47,16 +46,15 @@ namespace UnityEngine {
 	}
 
 	public class SphereCollider : Collider {
-		public Vector3 center;
 		public float radius = 0.5f;
 		float worldRadius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(s.x, Math.Max(s.y, s.z)); } }
 
 		internal override void Bounds(out Vector3 min, out Vector3 max) {
-			Vector3 c = transform.TransformPoint(center), r = Vector3.one * worldRadius;
+			Vector3 c = transform.position, r = Vector3.one * worldRadius;
 			min = c - r; max = c + r;
 		}
 		internal override bool Raycast(Ray ray, out float distance, out Vector3 normal) {
-			Vector3 c = transform.TransformPoint(center), oc = ray.origin - c;
+			Vector3 c = transform.position, oc = ray.origin - c;
 			float b = oc.x * ray.direction.x + oc.y * ray.direction.y + oc.z * ray.direction.z;
 			float disc = b * b - (oc.magnitude * oc.magnitude - worldRadius * worldRadius);
 			distance = disc < 0 ? -1 : -b - (float)Math.Sqrt(disc);
