@@ -14,8 +14,12 @@ public static class Host {
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.Reset();
 		Application.platform = android ? RuntimePlatform.Android : RuntimePlatform.LinuxPlayer;
-		// A level started directly plays with the gun that the main menu's first run selects.
-		if (scene.StartsWith("Level")) PlayerPrefs.SetString("Selected Gun", "Rifle");
+		// A level started directly plays with the gun that the main menu's first run selects; later
+		// loads take their level number from the game.
+		if (scene.StartsWith("Level")) {
+			PlayerPrefs.SetString("Selected Gun", "Rifle");
+			GameConstants.levelNo = int.Parse(scene.Substring(5));
+		}
 		Engine.buildScene = name => { Scenes.Build(name); Console.WriteLine("Loaded scene " + name); };
 		Scenes.Prefabs();
 		Application.loadedLevelName = scene == "More" ? "MainMenu" : scene;
@@ -37,7 +41,7 @@ public static class Host {
 		List<string> w = new List<string>();
 		foreach (Match m in Regex.Matches(line, "\"([^\"]*)\"|(\\S+)")) w.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value);
 		GameObject go = w.Count > 1 ? Named(w[1]) : null;
-		if (w.Count > 1 && !go && w[0] != "wait" && w[0] != "key" && w[0] != "mouse") return "no object named " + w[1];
+		if (w.Count > 1 && !go && w[0] != "wait" && w[0] != "key" && w[0] != "mouse" && w[0] != "touch") return "no object named " + w[1];
 		switch (w[0]) {
 		case "wait": Wait(float.Parse(w[1])); return null;
 		case "click":
@@ -57,12 +61,23 @@ public static class Host {
 			Input.mouseHeld = w[3] != "up";
 			Engine.Step(Frame);
 			return null;
+		case "touch":
+			// One touch for one frame; the engine's mouse position follows the touch, as on a phone.
+			Vector3 at = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
+			TouchPhase phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), w[3], true);
+			Vector2 moved = phase == TouchPhase.Moved ? new Vector2(at.x - Input.mousePosition.x, at.y - Input.mousePosition.y) : Vector2.zero;
+			Input.touches.Add(new Touch { phase = phase, position = at, deltaPosition = moved });
+			Input.mousePosition_ = at;
+			Engine.Step(Frame);
+			Input.touches.Clear();
+			return null;
 		case "collide":
 			GameObject other = Named(w[2]);
 			if (!other) return "no object named " + w[2];
 			Physics.Contact(go.GetComponentsInChildren<Collider>()[0], other.GetComponentsInChildren<Collider>()[0]);
 			return null;
 		case "send":
+			if (w[2] == "StoreSuccessfullPurchaseEventListener") return "refused: only billing's answer reaches " + w[2];
 			object arg = null;
 			float number;
 			if (w.Count > 3) arg = float.TryParse(w[3], out number) ? (object)number : Named(w[3]) ? (object)Named(w[3]) : w[3];
@@ -87,7 +102,8 @@ public static class Host {
 		if (camera) s.Append(" fov=" + camera.fieldOfView);
 		GUITexture texture = go.GetComponent<GUITexture>();
 		if (texture) s.Append(" inset=" + texture.pixelInset);
-		if (Array.Exists(go.GetComponents<AudioSource>(), a => a.isPlaying)) s.Append(" sound=playing");
+		foreach (AudioSource a in go.GetComponents<AudioSource>())
+			if (a.isPlaying && a.clip) s.Append(" sound=" + a.clip.name.Substring(a.clip.name.LastIndexOf('/') + 1));
 		return s.ToString();
 	}
 }

@@ -56,7 +56,7 @@ public static class Scenes {
 		foreach (string name in new[] { "PlayButton", "MoreButton", "RateUsButton", "StoreButton", "FBlike", "GCLogin", "Achivements" })
 			Button(name, main).tag = "Button";
 		Obj("LockedMissionDialog").SetActive(false);
-		GameObject rating = Obj("RatingDialog");
+		GameObject rating = Obj("RatingDialog", main);
 		rating.AddComponent<RatingDialog>();
 		foreach (string name in new[] { "button_likeit", "button_notnow", "button_bug" }) Button(name, rating);
 		main.AddComponent<MainMenuScript>().ratingDialog = rating;
@@ -81,7 +81,6 @@ public static class Scenes {
 	}
 
 	static void Level(int n) {
-		GameConstants.levelNo = n;
 		// The HUD, seen by its own camera far below the world; the zoom wheel lies where the zoom
 		// adjuster is drawn, around screen point (1045, 500).
 		Obj("HUDCamera", null, 0, -1000, 0).AddComponent<Camera>().tag = "HUDCamera";
