@@ -1137,8 +1137,9 @@ public class FPS : MonoBehaviour
 			
 			rotationY = ClampAngle (rotationY, minY, MaxY);
 			
-			// The vertical target is clamped as well, so dragging past the limit does not build up
+			// Both targets are clamped as well, so dragging past the limit does not build up
 			// a backlog that must be undone before the aim moves again.
+			rotationXtemp = ClampAngle (rotationXtemp, minX, maxX);
 			rotationYtemp = ClampAngle (rotationYtemp, minY, MaxY);
 			
 			Quaternion xQuaternion = Quaternion.AngleAxis (rotationX, Vector3.up);
@@ -1180,6 +1181,7 @@ public class FPS : MonoBehaviour
 			
 			rotationX = ClampAngle (rotationX, minX, maxX);
 			rotationY = ClampAngle (rotationY, minY, MaxY);
+			rotationXtemp = ClampAngle (rotationXtemp, minX, maxX);
 			rotationYtemp = ClampAngle (rotationYtemp, minY, MaxY);
 
 			
@@ -1206,10 +1208,10 @@ public class FPS : MonoBehaviour
 				// taken from mm, so ss - seconds stays the seconds left in the current minute.
 				int rem = ss - seconds;
 				
-				// When the current minute runs out, a minute is borrowed from mm. Example: mm=2,
-				// ss=0 at start gives rem 0 straight away, so ss becomes 60 and mm becomes 1, and
-				// the display reads 1:60 - seconds. The mission fails only when mm is already 0.
-				if (rem == 0) {
+				// Once the seconds of the current minute have run out, a minute is borrowed from mm.
+				// Example: mm=2, ss=0 reads 2:00 at start; a second later rem is -1, so ss becomes 60
+				// and mm becomes 1, and the display reads 1:59. Time is up at 0:00.
+				if (rem < 0 || (rem == 0 && mm == 0)) {
 					if (mm != 0) {
 						ss += 60;
 						mm--;
@@ -1236,8 +1238,7 @@ public class FPS : MonoBehaviour
 					print(text_time.gameObject.name);
 					text_time.color=Color.red;
 				}
-				// The seconds part is not zero-padded, so 1:05 shows as "1:5".
-				text_time.text = mm + ":" + (ss - seconds);
+				text_time.text = mm + ":" + (ss - seconds).ToString ("00");
 				
 			}
 			
@@ -1591,12 +1592,13 @@ public class FPS : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This restores field of view 60 and shows the gun model. It also moves the zoom adjuster
-	/// rectangle to its unzoomed spot.
+	/// This restores field of view 60, the zoom wheel's rotation and the gun model. It also moves
+	/// the zoom adjuster rectangle to its unzoomed spot.
 	/// </summary>
 	void zoomOut ()
 	{
 		Camera.main.fieldOfView = 60;
+		zoomWheel.transform.localEulerAngles = zoomWheelOrigionalRot;
 		noisedeltaX = 0;
 		noisedeltaY = 0;
 

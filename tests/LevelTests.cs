@@ -41,6 +41,17 @@ public class LevelTests {
 		Assert.InRange(Play.Find("Player").transform.eulerAngles.y, 12.5f, 13.5f);
 		Play.Aim(100, 0);
 		Assert.InRange(Play.Find("Player").transform.eulerAngles.y, 49.5f, 50.5f);
+		Play.Aim(-6, 0);
+		Assert.InRange(Play.Find("Player").transform.eulerAngles.y, 36.5f, 37.5f);
+	}
+
+	[Fact]
+	public void OnAndroidAMovedTouchTurnsTheViewAndATouchOnTheFireButtonFires() {
+		Play.Start("Level1", true);
+		Play.Run("wait 1", "click BeginButton", "wait 3", "touch 640 400 began", "touch 700 400 moved", "touch 700 400 ended", "wait 1");
+		Assert.InRange(Play.Find("Player").transform.eulerAngles.y, 17, 19);
+		Play.Run("touch 1150 100 began", "touch 1150 100 ended");
+		Assert.Equal("4", Play.Text("Current_Bullet_Num"));
 	}
 
 	[Fact]
@@ -179,19 +190,31 @@ public class LevelTests {
 		Play.Run("mouse 80 80 down", "mouse 80 80 up");
 		Assert.Equal(60, Camera.main.fieldOfView);
 		Assert.False(Play.Active("Scope"));
+		Play.Run("mouse 80 80 down", "mouse 80 80 up", "wait 1", "mouse 1045 500 down", "mouse 1045 500 drag", "mouse 1045 501 drag");
+		Assert.Equal(29.7, Camera.main.fieldOfView, 3);
 	}
 
 	[Fact]
 	public void TheTimeCountsDownTurnsRedAndRunsOut() {
-		Play.Level(4);
-		Host.Wait(10);
-		Assert.Matches("^0:(29|30)$", Play.Text("Text_Time"));
-		Host.Wait(21);
+		Play.Level(1);
+		Assert.Equal("2:00", Play.Text("Text_Time"));
+		Host.Wait(59.5f);
+		Assert.Equal("1:00", Play.Text("Text_Time"));
+		Host.Wait(1);
+		Assert.Equal("0:59", Play.Text("Text_Time"));
+		Host.Wait(49);
+		Assert.Equal("0:10", Play.Text("Text_Time"));
 		Assert.Equal(Color.red, Play.Find("Text_Time").GetComponent<TextMesh>().color);
 		Assert.True(Play.Find("Text_Time").GetComponent<Animator>().enabled);
-		Host.Wait(10);
+		Host.Wait(9);
+		Assert.Equal("0:01", Play.Text("Text_Time"));
+		Assert.False(Play.Failed());
+		Host.Wait(1);
 		Assert.True(Play.Failed());
 		Assert.Equal("Time's Up !", Play.Text("text_target_objective"));
+
+		Play.Level(4);
+		Host.Wait(41);
 		Assert.Equal("Hitted", Play.Find("Lion_Prefab").tag);
 	}
 
@@ -202,21 +225,26 @@ public class LevelTests {
 		Assert.True(Play.Active("GamePauseDialog"));
 		Assert.Equal("Level : 1", Play.Text("PauseLevelText"));
 		Assert.Equal("Kill 1 deer", Play.Text("pause_objective_text"));
-		string time = Play.Text("Text_Time");
 		Host.Wait(5);
-		Assert.Equal(time, Play.Text("Text_Time"));
-		Play.Run("click pause_resume_button", "wait 2");
-		Assert.NotEqual(time, Play.Text("Text_Time"));
+		Assert.Equal("2:00", Play.Text("Text_Time"));
+		Play.Run("click pause_resume_button", "wait 2.5", "key Escape", "wait 5", "click pause_resume_button", "wait 2");
+		Assert.Equal("1:55", Play.Text("Text_Time"));
 		Play.Run("click PauseButton", "click pause_restart_button", "wait 0.1");
 		Assert.Equal(1, GameConstants.restartCount);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Play.Run("wait 1", "click BeginButton", "wait 3", "click PauseButton", "click pause_quit_button", "wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.True(Play.Active("LevelSelectionPanel"));
+		Assert.False(Play.Active("RatingDialog"));
+		Assert.Equal(1, PlayerPrefs.GetInt("rateus"));
 
+		// The result's main-menu button: the interstitial, and the rating dialog over the main menu.
 		Play.Level(1);
-		Play.Run("key Space", "wait 4", "click gameover_button_mainmenu", "wait 0.1");
+		string log = Play.Run("key Space", "wait 4", "click gameover_button_mainmenu", "wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Contains("MelrovikAds.getInterestitial MainMenu", log);
+		Assert.True(Play.Active("RatingDialog"));
 	}
 
 	[Fact]
@@ -239,7 +267,7 @@ public class LevelTests {
 	[Fact]
 	public void AnimalsReachingTheAreaTakeTheHealthBarByBar() {
 		Play.Level(1);
-		Play.Run("collide Area Deer_1");
+		Play.Run("collide Area Deer_1", "key Escape", "collide Area Deer_1", "click pause_resume_button");
 		Assert.True(Play.Active("HealthBar10"));
 		Play.Run("collide Area Deer_1");
 		Assert.False(Play.Active("HealthBar10"));
@@ -248,6 +276,9 @@ public class LevelTests {
 		Assert.False(Play.Failed());
 		Play.Run("collide Area Deer_1");
 		Assert.True(Play.Failed());
+		string after = "";
+		for (int i = 0; i < 6; i++) after += Play.Run("collide Area Deer_1");
+		Assert.DoesNotContain("Mission Failed", after);
 	}
 
 	[Fact]

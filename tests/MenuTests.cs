@@ -17,16 +17,10 @@ public class MenuTests {
 		Assert.Contains("MelrovikAds.init null", log);
 		Assert.Contains("MelrovikAds.getBanner MainMenu", log);
 		Assert.DoesNotContain("getInterestitial", log);
-
-		GameConstants.wasInGamePlay = true;
-		Application.LoadLevel("MainMenu");
-		log = Play.Run("wait 0.1");
-		Assert.DoesNotContain("setConfig", log);
-		Assert.Contains("MelrovikAds.getInterestitial MainMenu", log);
 	}
 
 	[Fact]
-	public void PlayAndStoreOpenTheirPanelsAndActionOpensOneOnLoad() {
+	public void PlayAndStoreOpenTheirPanels() {
 		Play.Start("MainMenu");
 		Play.Run("wait 1", "click PlayButton");
 		Assert.True(Play.Active("LevelSelectionPanel"));
