@@ -19,7 +19,7 @@ public class Area : MonoBehaviour {
 	}
 	
 	void OnCollisionEnter(Collision collision) {
-		if(!isPaused && !GameConstants.isGameOver && player && collision.transform.root.GetComponent<Enemy>()) {
+		if(!isPaused && !GameConstants.isGameOver && collision.transform.root.GetComponent<Enemy>()) {
 			player.DoDamage();
 		}
 	}

@@ -12,7 +12,7 @@ public class DeerMovementScript : MonoBehaviour {
 	public void startDeerRunning() {
 		for (int i = 0; i < deers.Length; i++) {
 			Enemy enemy = deers[i].GetComponent<Enemy>();
-			if(enemy.isHit || enemy.currentAnimation_ == Enemy.CurrentAnimation.RunLoop) {
+			if(enemy.currentAnimation_ == Enemy.CurrentAnimation.RunLoop) {
 				continue;
 			}
 			enemy.currentAnimation_ = Enemy.CurrentAnimation.RunLoop;

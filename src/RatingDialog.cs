@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class RatingDialog : MonoBehaviour {
 	public void showRateUs(GameObject menu) {
-		gameObject.SetActive(true);
 		Vector3 menuPosition = menu.transform.position;
 		transform.position = new Vector3(menuPosition.x, menuPosition.y, menuPosition.z - 1);
 	}

@@ -16,7 +16,6 @@ public class SceneSwitcher : MonoBehaviour {
 		} else if(GameConstants.Action == 1) {
 			LoadLevelSelectionScene(mainMenuScene);
 		}
-		GameConstants.Action = 0;
 	}
 	
 	public GameObject GetMainMenuScene() {

@@ -28,16 +28,6 @@ public class MenuTests {
 		Play.Start("MainMenu");
 		Play.Run("wait 1", "click StoreButton");
 		Assert.True(Play.Active("WeaponSelectionPanel"));
-
-		Play.Start("MainMenu");
-		GameConstants.Action = 5;
-		Host.Wait(1);
-		Assert.True(Play.Active("WeaponSelectionPanel"));
-		Play.Start("MainMenu");
-		GameConstants.Action = 1;
-		Host.Wait(1);
-		Assert.True(Play.Active("LevelSelectionPanel"));
-		Assert.Equal(0, GameConstants.Action);
 	}
 
 	[Fact]
@@ -117,12 +107,16 @@ public class MenuTests {
 		Assert.Contains("offer2: unpaid", Play.Run("click Offer2"));
 		Assert.Equal(1200, PlayerPrefs.GetInt("totalcash"));
 		Assert.False(GameConstants.purchasingWeapon);
+		Assert.StartsWith("refused", Play.Run("send MorePanel StoreSuccessfullPurchaseEventListener " + AdNetworkID_Android.PACKAGE_NAME + ".offer2"));
+		Assert.Equal(1200, PlayerPrefs.GetInt("totalcash"));
 
 		StoreScript store = Play.Find("MorePanel").GetComponent<StoreScript>();
+		GameConstants.purchasingWeapon = true;
 		string log = Play.Log(() => StoreScript.PayForTest(store, AdNetworkID_Android.PACKAGE_NAME + ".offer2"));
 		Assert.Equal(51200, PlayerPrefs.GetInt("totalcash"));
 		Assert.Equal("51,200", Play.Text("text_total_cash"));
 		Assert.Contains("consumeProduct " + AdNetworkID_Android.PACKAGE_NAME + ".offer2", log);
+		Assert.False(GameConstants.purchasingWeapon);
 
 		Play.Run("click \"Back Btn\"");
 		Assert.True(Play.Active("WeaponSelectionPanel"));

@@ -122,8 +122,8 @@ public class WorldTests {
 	[Fact]
 	public void AnOilTankGivesOnTheThirdHit() {
 		Play.Start("Level1");
-		string log = Play.Run("send OilTank DoDamage", "send OilTank DoDamage", "send OilTank DoDamage");
-		Assert.Equal("DoDamage returned False\nDoDamage returned False\nDoDamage returned True\n", log);
+		string log = Play.Run("send OilTank DoDamage", "send OilTank DoDamage", "send OilTank DoDamage", "send OilTank DoDamage");
+		Assert.Equal("DoDamage returned False\nDoDamage returned False\nDoDamage returned True\nDoDamage returned False\n", log);
 	}
 
 	[Fact]
