@@ -126,10 +126,10 @@ public static class Scenes {
 		foreach (string gun in Enum.GetNames(typeof(WeaponSelectionScript.WeaponType))) Obj("Recommend" + gun, recommend.guns.gameObject).SetActive(false);
 
 		GameObject over = Obj("GameOverDialog");
-		over.AddComponent<AudioSource>();
+		over.AddComponent<AudioSource>().clip = Asset<AudioClip>("Sound/countdown");
 		GameObject results = Obj("Results", over);
-		results.AddComponent<AudioSource>();
-		results.AddComponent<AudioSource>();
+		results.AddComponent<AudioSource>().clip = Asset<AudioClip>("Sound/MissionFailed");
+		results.AddComponent<AudioSource>().clip = Asset<AudioClip>("Sound/MissionComplete");
 		Button("gameover_button_next", results).gameObject.AddComponent<SpriteRenderer>().transform.localPosition = new Vector3(1, 0, 0);
 		Button("gameover_button_restart", results).transform.localPosition = new Vector3(-1, 0, 0);
 		Button("gameover_button_mainmenu", results);
@@ -183,7 +183,7 @@ public static class Scenes {
 		Box(Obj("OilTank", null, 15, 1, 40), 2, 2, 2).AddComponent<OilTank>();
 
 		GameObject helicopter = Box(Obj("Helicopter", null, -40, 25, 80), 4, 2, 8);
-		helicopter.AddComponent<AudioSource>();
+		helicopter.AddComponent<AudioSource>().clip = Asset<AudioClip>("Sound/HelicopterFallingDown");
 		iTweenPath path = helicopter.AddComponent<iTweenPath>();
 		path.pathName = "helipath";
 		path.nodes.AddRange(new[] { new Vector3(-40, 25, 80), new Vector3(0, 30, 90), new Vector3(40, 25, 80), new Vector3(-40, 25, 80) });
