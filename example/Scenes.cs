@@ -183,11 +183,12 @@ public static class Scenes {
 		Box(Obj("OilTank", null, 15, 1, 40), 2, 2, 2).AddComponent<OilTank>();
 
 		GameObject helicopter = Box(Obj("Helicopter", null, -40, 25, 80), 4, 2, 8);
-		helicopter.AddComponent<AudioSource>().clip = Asset<AudioClip>("Sound/HelicopterFallingDown");
+		AudioClip falling = Asset<AudioClip>("Sound/HelicopterFallingDown");
+		helicopter.AddComponent<AudioSource>().clip = falling;
 		iTweenPath path = helicopter.AddComponent<iTweenPath>();
 		path.pathName = "helipath";
 		path.nodes.AddRange(new[] { new Vector3(-40, 25, 80), new Vector3(0, 30, 90), new Vector3(40, 25, 80), new Vector3(-40, 25, 80) });
-		helicopter.AddComponent<ItweenMoveTest>().sound_helicopterFallingDown = Asset<AudioClip>("Sound/HelicopterFallingDown");
+		helicopter.AddComponent<ItweenMoveTest>().sound_helicopterFallingDown = falling;
 
 		GameObject missile = Obj("Missile", null, 0, 10, 60);
 		missile.AddComponent<Rigidbody>().isKinematic = true;
