@@ -79,8 +79,7 @@ public static class Host {
 		case "send":
 			if (w[2] == "StoreSuccessfullPurchaseEventListener") return "refused: only billing's answer reaches " + w[2];
 			object arg = null;
-			float number;
-			if (w.Count > 3) arg = float.TryParse(w[3], out number) ? (object)number : Named(w[3]) ? (object)Named(w[3]) : w[3];
+			if (w.Count > 3) arg = Named(w[3]) ? (object)Named(w[3]) : w[3];
 			object result = go.Send(w[2], arg, SendMessageOptions.RequireReceiver);
 			return result == null ? null : w[2] + " returned " + result;
 		case "show": return Show(go);

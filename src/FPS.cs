@@ -1641,9 +1641,9 @@ public class FPS : MonoBehaviour
 		iTween.ValueTo(this.gameObject,iTween.Hash("from",Camera.main.fieldOfView,"to",Camera.main.fieldOfView-30,"time",0.6,"onUpdate","UpdateFieldOfView","oncomplete","ZoomInCompleteEvent2"));
 	}
 	/// <summary>
-	/// Because this takes an int, the tweened field of view is applied in whole degrees.
+	/// The tween's value, which comes as a float, is the field of view.
 	/// </summary>
-	public void UpdateFieldOfView(int view){
+	public void UpdateFieldOfView(float view){
 		Camera.main.fieldOfView=view;
 	}
 	public void ZoomInCompleteEvent2 ()

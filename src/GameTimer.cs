@@ -14,10 +14,9 @@ public class GameTimer : MonoBehaviour {
     private Rect timebar_rect;
 		
 	/// <summary>
-	/// Runs in a constructor, which Unity may call off the main thread or before the assets are
-	/// ready; the textures must exist under Resources/GamePlay.
+	/// Loads the time bar's textures, which must exist under Resources/GamePlay.
 	/// </summary>
-	public GameTimer() {
+	void Awake() {
 		
 		
 		 texture_gameplay_timebar_clock = (Texture2D) Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));

@@ -84,6 +84,7 @@ namespace UnityEngine {
 	public static class Resources {
 		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 		public static Object Load(string path, Type type) {
+			if (Engine.constructing) throw new InvalidOperationException("Load is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
 			GameObject prefab;
 			if (Engine.prefabs.TryGetValue(path, out prefab)) return prefab;
 			if (type == typeof(GameObject) || type == typeof(Object)) return null;

@@ -14,6 +14,8 @@ namespace UnityEngine {
 		// The host builds the named scene's objects.
 		internal static Action<string> buildScene;
 		internal static string pendingLevel;
+		// True while AddComponent runs a component's constructor, where assets can't be loaded.
+		internal static bool constructing;
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
 		// A fresh engine: no objects, prefabs, preferences, input or time.

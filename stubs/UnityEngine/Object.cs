@@ -109,7 +109,9 @@ namespace UnityEngine {
 		public void SetActive(bool value) { active = value; }
 
 		public T AddComponent<T>() where T : Component, new() {
-			T c = new T();
+			T c;
+			Engine.constructing = true;
+			try { c = new T(); } finally { Engine.constructing = false; }
 			c.Attach(this);
 			if (c is MonoBehaviour) ((MonoBehaviour)(object)c).TryAwake();
 			return c;
@@ -146,8 +148,9 @@ namespace UnityEngine {
 		public void SendMessage(string methodName, SendMessageOptions options) { Send(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Send(methodName, value, options); }
 
-		// Calls the method on every component that has it, whatever its access, converting the
-		// argument to the parameter's type; returns what the last receiver returned.
+		// Calls the method on every component that has it, whatever its access, with an argument
+		// that fits the parameter's type (the host's text is converted to it); returns what the
+		// last receiver returned.
 		internal object Send(string methodName, object value, SendMessageOptions options) {
 			bool received = false;
 			object result = null;
@@ -157,20 +160,24 @@ namespace UnityEngine {
 				received = true;
 				ParameterInfo[] ps = m.GetParameters();
 				object[] args = new object[ps.Length];
-				if (ps.Length == 1) args[0] = Convert(value, ps[0].ParameterType);
+				if (ps.Length == 1 && (args[0] = Convert(value, ps[0].ParameterType)) == Unfit) {
+					Debug.LogError("Failed to call function " + methodName + " of class " + c.GetType().Name + ": the value does not fit its parameter");
+					continue;
+				}
 				result = Engine.Invoke(c, m, args);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 			return result;
 		}
+		static readonly object Unfit = new object();
 		static object Convert(object value, Type type) {
 			if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
 			if (type.IsInstanceOfType(value)) return value;
 			if (value is GameObject && typeof(Component).IsAssignableFrom(type)) return ((GameObject)value).GetComponent(type);
 			if (value is GameObject && type == typeof(string)) return ((GameObject)value).name;
 			if (type.IsEnum) return Enum.Parse(type, value.ToString());
-			return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+			return value is string ? System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture) : Unfit;
 		}
 
 		public static GameObject Find(string name) {
