@@ -487,12 +487,15 @@ public class FPS : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The delay lets the kill play out before the failure screen appears.
+	/// The delay lets the kill play out before the failure screen appears, unless the mission has
+	/// ended meanwhile.
 	/// </summary>
 	IEnumerator ShowMissionFailed(float delay){
 		yield return new WaitForSeconds(delay);
+		if (!GameConstants.isGameOver) {
 			GameConstants.isGameOver = true;
 			MissionFailed();
+		}
 	}
 	public void playerGoAttacked ()
 	{
