@@ -89,6 +89,7 @@ public class GameOverDialog : MonoBehaviour {
 	}
 	
 	public void SetHeadshotText(int value) {
+		headshots = value;
 		headshot_txt = value +  "";
 	}
 	public int GetHeadshots() {

@@ -54,7 +54,7 @@ public class GravityScript : MonoBehaviour {
 			           transform.Translate(Vector3.up * speed * Time.deltaTime);
 				}	
 			} else {
-				origin_ = new Vector3(transform.position.x, transform.position.y + range + deadOriginOffset.y, transform.position.z);
+				origin_ = new Vector3(transform.position.x + deadOriginOffset.x, transform.position.y + range + deadOriginOffset.y, transform.position.z + deadOriginOffset.z);
 				if(!Physics.Raycast(origin_,transform.TransformDirection(Vector3.down), out hit, (range+0.5f), layerMask)) {
 				transform.Translate(Vector3.down * speed * Time.deltaTime);
 				}

@@ -72,7 +72,7 @@ public class Missile : MonoBehaviour {
 			
 		 	isDestroyMe = true;
 			//Sound of crash
-			this.audio.PlayOneShot(sound_headHit);
+			AudioSource.PlayClipAtPoint(sound_headHit, transform.position);
 			rigidbody.isKinematic = true;
 			if(targetEnemy)
 			{

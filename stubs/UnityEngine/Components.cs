@@ -80,7 +80,10 @@ namespace UnityEngine {
 		public void SetBool(string name, bool value) { bools[name] = value; }
 	}
 
-	public class AudioClip : Object { }
+	// Missing sound: a blank clip of a fixed length.
+	public class AudioClip : Object {
+		public float length = 1;
+	}
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
@@ -92,6 +95,15 @@ namespace UnityEngine {
 		public void PlayOneShot(AudioClip clip) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
+		// The clip plays from a new object at the point, which goes when the clip ends.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) {
+			GameObject go = new GameObject("One shot audio");
+			go.transform.position = position;
+			AudioSource source = go.AddComponent<AudioSource>();
+			source.clip = clip;
+			source.Play();
+			Destroy(go, clip.length);
+		}
 	}
 
 	public class Texture : Object { }
