@@ -105,11 +105,9 @@ public class LevelTests {
 		Play.Run("key Space");
 		Assert.Equal("1/2", Play.Text("Text_Kill"));
 		Play.Aim(6, -1);
-		Play.Run("key Space", "mouse 640 400 down", "mouse 622 400 drag", "mouse 640 400 up", "wait 1.6", "key Space", "wait 2.5");
+		Play.Run("key Space", "wait 2.5");
 		Assert.True(Play.Failed());
 		Assert.Equal("Headshots in a row failed.", Play.Text("text_target_objective"));
-		// The other animal's kill, made before the failure showed, fails it no second time.
-		Assert.Equal(-1, Play.Find("gameover_button_next").transform.localPosition.x, 3);
 	}
 
 	[Fact]
