@@ -173,14 +173,14 @@ public class FPS : MonoBehaviour
 	{
 		PelderixAdSdk.MelrovikAds.logScreen ("GamePlay Level" + GameConstants.levelNo);
 		GameConstants.wasInGamePlay = true;
-		gunOrigionalPos = transform.localPosition;
-		transform.localPosition=new Vector3(gunOrigionalPos.x,gunOrigionalPos.y,-2.9f);
+		gunOriginalPos = transform.localPosition;
+		transform.localPosition=new Vector3(gunOriginalPos.x,gunOriginalPos.y,-2.9f);
 
 		hudCam = GameObject.Find ("HUDCamera").camera;
 		zoomWheel = GameObject.Find ("ZoomWheel");
 		ZoomWheelObj = GameObject.Find("ZoomWheelObj");
 		zoomWheel.SetActive(false);
-		zoomWheelOrigionalRot = zoomWheel.transform.localEulerAngles;
+		zoomWheelOriginalRot = zoomWheel.transform.localEulerAngles;
 		targetName = LevelSelection.targetNames [GameConstants.levelNo - 1];
 		// A target name ending in '&' means other animals may also be shot. That last character is
 		// removed so the name can be matched inside the hit object's name.
@@ -412,7 +412,6 @@ public class FPS : MonoBehaviour
 
 		animation.Stop ();
 		Utils.makeMultiresObject (objectiveText.transform);
-		float yy = objectiveText.transform.localPosition.y;
 
 		objectiveText.GetComponent<TextMesh> ().text = GameConstants.currentObjectiveText;
 
@@ -475,12 +474,12 @@ public class FPS : MonoBehaviour
 		if (minutesTokill + secondsTokill > 0) {
 			 
 			// mm and ss are the countdown values that Update shifts each minute, so this sum is
-			// the time left, not the time spent.
-			int time_played = mm * 60 + (ss - seconds);
+			// the time left.
+			int time_left = mm * 60 + (ss - seconds);
 			int time_level=LevelSelection.timeMinutes [GameConstants.levelNo - 1] * 60 + LevelSelection.timeSeconds [GameConstants.levelNo - 1];
 			int objective_time=(minutesTokill*60 + secondsTokill);
 			int objective=time_level-objective_time;
-			return objective>time_played;
+			return objective>time_left;
 		} else {
 			return false;
 		} 
@@ -533,9 +532,9 @@ public class FPS : MonoBehaviour
 			Enemy enemy = deers [i].GetComponent<Enemy> ();
 			enemy.pauseAnimations ();
 		}
-		GameObject[] deersparw = GameObject.FindGameObjectsWithTag ("Running");
-		for (int i=0; i<deersparw.Length; i++) {
-			Enemy enemy = deersparw [i].GetComponent<Enemy> ();
+		GameObject[] runningDeers = GameObject.FindGameObjectsWithTag ("Running");
+		for (int i=0; i<runningDeers.Length; i++) {
+			Enemy enemy = runningDeers [i].GetComponent<Enemy> ();
 			enemy.pauseAnimations ();
 		}
 		gameTimer.Pause ();
@@ -546,10 +545,10 @@ public class FPS : MonoBehaviour
 
 		// This counts the kills made so far: the total needed minus what each objective still
 		// requires.
-		int killCount1 = totalKillsToMake - (normalKills + headshotKill + headshotsKillInRow + jumpKill);
+		int killsMade = totalKillsToMake - (normalKills + headshotKill + headshotsKillInRow + jumpKill);
 		gameOverDialog.SetRewardValue (0 + "");
 		gameOverDialog.SetTotalPoints (GameConstants.totalCash.ToString ("n0"));
-		gameOverDialog.SetTotalKills (killCount1);
+		gameOverDialog.SetTotalKills (killsMade);
 		gameOverDialog.Show (false);
 		Main_Text_Level.SetActive (true);
 		Main_Text_Score.SetActive (true);
@@ -885,7 +884,7 @@ public class FPS : MonoBehaviour
 			sound_load = Resources.Load ("Sound/Guns/MK11Starting", typeof(AudioClip)) as AudioClip;
 			audio_weaponReload.clip=sound_load;
 			audio_weaponReload.PlayDelayed(animation["Hold"].length+0.34f);
-			transform.localPosition=gunOrigionalPos;
+			transform.localPosition=gunOriginalPos;
 			storedState=animation.PlayQueued("Load",QueueMode.CompleteOthers);
 			storedState.speed=1f;
 		}else{
@@ -1352,11 +1351,11 @@ public class FPS : MonoBehaviour
 								GameObject splat = null;
 								if (hit.collider.tag == "Dirt") {
 									
-									splat = (GameObject)Instantiate (Resources.Load ("Models/BulletImpacts/Resources/effects/impactDirt") as GameObject, hit.point, Quaternion.Euler (hit.normal));
+									splat = (GameObject)Instantiate (Resources.Load ("Models/BulletImpacts/Resources/effects/impactDirt"), hit.point, Quaternion.Euler (hit.normal));
 									splat.transform.eulerAngles = new Vector3 (270, 0, 0);
 									
 								} else if (hit.collider.tag == "Water") {
-									splat = (GameObject)Instantiate (Resources.Load ("Models/BulletImpacts/Resources/effects/impactWater") as GameObject, hit.point, Quaternion.Euler (hit.normal));
+									splat = (GameObject)Instantiate (Resources.Load ("Models/BulletImpacts/Resources/effects/impactWater"), hit.point, Quaternion.Euler (hit.normal));
 								}
 								
 								if (splat != null) {
@@ -1439,9 +1438,9 @@ public class FPS : MonoBehaviour
 											// reaches zero. The final shot is replaced by the
 											// slow-motion bullet, whose camera follows it to the
 											// collider that was hit.
-											int killC = normalKills + headshotKill + headshotsKillInRow + jumpKill;
+											int killsLeft = normalKills + headshotKill + headshotsKillInRow + jumpKill;
 											
-											if (killC <= 0) {
+											if (killsLeft <= 0) {
 												
 												scope.SetActive (false);
 												ZoomWheelObj.SetActive(false);
@@ -1601,7 +1600,7 @@ public class FPS : MonoBehaviour
 	void zoomOut ()
 	{
 		Camera.main.fieldOfView = 60;
-		zoomWheel.transform.localEulerAngles = zoomWheelOrigionalRot;
+		zoomWheel.transform.localEulerAngles = zoomWheelOriginalRot;
 		noisedeltaX = 0;
 		noisedeltaY = 0;
 
@@ -1658,8 +1657,8 @@ public class FPS : MonoBehaviour
 	}
 
 	GameObject zoomWheel;
-	Vector3 zoomWheelOrigionalRot;
-	Vector3 gunOrigionalPos;
+	Vector3 zoomWheelOriginalRot;
+	Vector3 gunOriginalPos;
 	GameObject ZoomWheelObj;
 	GameObject help;
 	/// <summary>
