@@ -65,15 +65,15 @@ public class GameOverDialog : MonoBehaviour {
 			
 			// Expects two AudioSources on Results: index 0 is the fail sound and index 1 is the
 			// success sound.
-			AudioSource[] aAudioSource=result.GetComponents<AudioSource>();
-			aAudioSource[1].PlayOneShot(aAudioSource[1].clip);
+			AudioSource[] audioSources=result.GetComponents<AudioSource>();
+			audioSources[1].PlayOneShot(audioSources[1].clip);
 		}
 		else{
 			bg_fail.SetActive(true);
 			mainmenuButton.gameObject.SetActive(false);
 			
-			AudioSource[] aAudioSource=result.GetComponents<AudioSource>();
-			aAudioSource[0].PlayOneShot(aAudioSource[0].clip);
+			AudioSource[] audioSources=result.GetComponents<AudioSource>();
+			audioSources[0].PlayOneShot(audioSources[0].clip);
 		}
 		
 		//Restart button is used to replay any level eveytime

@@ -23,8 +23,8 @@ public class GunRecommendationScript : MonoBehaviour {
 	GameConstants.Action=5;
 	
 	guns.gameObject.SetActive(false);
-	GameObject gameObject = (GameObject)GameObject.Instantiate((GameObject)Resources.Load("Prefabs/Loading", typeof(GameObject)));
-	gameObject.SendMessage("SyncLoadLevel", "MainMenu");
+	GameObject loading = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Loading", typeof(GameObject)));
+	loading.SendMessage("SyncLoadLevel", "MainMenu");
 		
 	}
 	//Method to show the details of gun recommended

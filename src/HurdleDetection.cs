@@ -14,14 +14,13 @@ public class HurdleDetection : MonoBehaviour {
        
        collision.gameObject.animation.Stop();
        collision.gameObject.animation.Play("Jump");
-       var _deer = collision.gameObject;
        
        // After 0.6 s, roughly the length of the jump, the run loop resumes unless the game has
        // ended.
-       StartCoroutine(playRunAmin(0.6f,_deer));
+       StartCoroutine(playRunAnim(0.6f,collision.gameObject));
        
     }
-    IEnumerator playRunAmin(float delay,GameObject deer){
+    IEnumerator playRunAnim(float delay,GameObject deer){
 
 	     yield return new WaitForSeconds(delay);
 	     
